@@ -10,13 +10,6 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using Object = System.Object;
 
-public enum DecayState
-{
-    WIN,
-    NEUTRAL,
-    LOSE
-}
-
 public class InteractableObject : MonoBehaviour
 {
     public bool canBeInteracted;
