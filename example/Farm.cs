@@ -80,7 +80,7 @@ public static class Farm
         terrain.AddComponent<Collider>();
         terrain.AddComponent<Renderer>().material = Material("Grass");
 
-        GameObject swamp = Make("Swamp", new Vector3(8, 0.05f, 0), new Vector3(4, 0.1f, 4));
+        GameObject swamp = Make("Swamp", new Vector3(8, 0.1f, 0), new Vector3(4, 0.1f, 4));
         swamp.tag = "Slow";
         swamp.AddComponent<Collider>().isTrigger = true;
         swamp.AddComponent<Renderer>().material = Material("Mud");
@@ -210,7 +210,7 @@ public static class Farm
     /// <summary>The action timer: nine blocks from x 0 to 9, the cursor crossing them at GameInfo's speed.</summary>
     private static GameObject BuildActionTimer()
     {
-        GameObject timer = Make("ActionTimer", Vector3.zero, Vector3.one);
+        GameObject timer = Make("ActionTimer", new Vector3(0, -10, 0), Vector3.one);
         (List<GameObject> blocks, GameObject cursor, Transform start, Transform end) = BuildBar(timer, 9);
         Make("Sparks", Vector3.zero, Vector3.one, timer.transform).AddComponent<ParticleSystem>();
         timer.AddComponent<AudioSource>();
