@@ -54,6 +54,11 @@ public class Farmland : InteractableObject
     }
 
 
+    private void OnDestroy()
+    {
+        All.Remove(this);
+    }
+
     void Update()
     {
         if (_canBeHarvested || (!IsWet && InventoryManager.Instance.HasItem(Item.Water, 1)) ||
