@@ -1,5 +1,6 @@
 /*
- * Base of the tests: each test loads the example's farm afresh and drives it with the typed commands.
+ * Base of the tests: each test loads the example's farm afresh, runs its first frame (Awake sets the
+ * singletons) and drives it with the typed commands.
  */
 using System;
 using System.IO;
@@ -14,6 +15,7 @@ public abstract class FarmTest
     protected FarmTest()
     {
         Farm.Load();
+        Farm.Run("wait 0.02");
     }
 
     /// <summary>Runs the typed commands and returns what the game printed meanwhile.</summary>

@@ -8,7 +8,7 @@ public class GatheringTests : FarmTest
 {
     public GatheringTests()
     {
-        Find("GameInfo").GetComponent<GameInfo>().enableActionTimer = false;
+        GameInfo.Instance.enableActionTimer = false;
     }
 
     [Fact]
