@@ -12,7 +12,7 @@ public class InventoryManager : Singleton<InventoryManager>
 {
     private Dictionary<Item, int> m_Inventory = new Dictionary<Item, int>();
 
-    private readonly Item[] _itemTypes = { };
+    private readonly Item[] _itemTypes = (Item[])Enum.GetValues(typeof(Item));
 
     [HideInInspector] public List<KeyItem> keyItems = new List<KeyItem>();
 
