@@ -10,7 +10,5 @@ namespace UnityEngine
             get => isEnabled;
             set => isEnabled = value;
         }
-
-        public bool isActiveAndEnabled => isEnabled && gameObject.activeInHierarchy;
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public override string name
         {

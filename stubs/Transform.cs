@@ -15,7 +15,6 @@ namespace UnityEngine
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Transform parent => _parent;
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => Children.Count;
 
         public Quaternion rotation
         {
@@ -29,11 +28,6 @@ namespace UnityEngine
         {
             get => _parent == null ? localPosition : _parent.position + Vector3.Scale(_parent.lossyScale, localPosition);
             set => localPosition = _parent == null ? value : Divide(value - _parent.position, _parent.lossyScale);
-        }
-
-        public Transform GetChild(int index)
-        {
-            return Children[index];
         }
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
