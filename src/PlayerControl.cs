@@ -105,10 +105,10 @@ public class PlayerControl : Singleton<PlayerControl>
                 {
                     continue;
                 }
-                // The assignment runs for every examined hit, so _collectibleToCollect may be left
-                // holding a non-interactable object or null.
-                if ((_collectibleToCollect = hit.collider.gameObject.GetComponentInParent<InteractableObject>()) != null && _collectibleToCollect.canBeInteracted )
+                InteractableObject interactable = hit.collider.gameObject.GetComponentInParent<InteractableObject>();
+                if (interactable != null && interactable.canBeInteracted)
                 {
+                    _collectibleToCollect = interactable;
                     CurrentState = PlayerState.WalkingToObject;
                     SetDestination(_collectibleToCollect.transform.position);
                     break;

@@ -28,6 +28,9 @@ public class InteractionTests : FarmTest
         Play("click 6 8", "wait 1");
 
         Assert.Equal(new Vector3(0, 1, 0), Find("Player").transform.position);
+
+        Play("click -6 6", "wait 0.5", "click 6 8", "wait 6");
+        Assert.Equal(3, Count(Item.Wood));
     }
 
     [Fact]
