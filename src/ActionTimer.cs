@@ -54,7 +54,7 @@ public class ActionTimer : MonoBehaviour
             cursorObject.transform.localPosition = Vector3.MoveTowards(cursorObject.transform.localPosition, endPos.localPosition, _cursorSpeed * Time.deltaTime);
         }
 
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (_advancing && Input.GetKeyDown(KeyCode.Space))
         {
             _advancing = false;
             bool hasWon = false;
@@ -89,8 +89,9 @@ public class ActionTimer : MonoBehaviour
             }
         }
         
-        if (cursorObject.transform.localPosition == endPos.localPosition)
+        if (_advancing && cursorObject.transform.localPosition == endPos.localPosition)
         {
+            _advancing = false;
             Invoke(nameof(Finish), 0f);
         }
     }
