@@ -162,7 +162,8 @@ public static class Farm
         GameObject cow = Interactable(name, position, new Vector3(1.5f, 1.5f, 1.5f), "Cow");
         cow.AddComponent<NavMeshAgent>().speed = 1;
         cow.AddComponent<AudioSource>().clip = new AudioClip { name = "Moo" };
-        Add<Animal>(cow, ("health", 3), ("hurtMaterial", Material("Hurt")), ("radius", 4f), ("minTimeWait", 2f), ("maxTimeWait", 5f));
+        Add<Animal>(cow, ("health", 3), ("hurtMaterial", Material("Hurt")), ("radius", 4f), ("minTimeWait", 2f), ("maxTimeWait", 5f),
+            ("changeToGoToPlayer", 0.2f));
     }
 
     private static GameObject BuildFarmland(string name, Vector3 position, bool growAtStart)

@@ -86,16 +86,16 @@ public class Animal : InteractableObject
     {
         _hurtCoroutineActive = true;
         Renderer[] rend = GetComponentsInChildren<Renderer>();
-        Material m = rend[0].material;
+        Material[] m = rend.Select(r => r.material).ToArray();
         foreach (Renderer r in rend)
         {
             r.material = hurtMaterial;
         }
         yield return new WaitForSeconds(0.2f);
 
-        foreach (Renderer r in rend)
+        for (int i = 0; i < rend.Length; i++)
         {
-            r.material = m;
+            rend[i].material = m[i];
         }
         yield return new WaitForSeconds(0.2f);
 
@@ -105,9 +105,9 @@ public class Animal : InteractableObject
         }
         yield return new WaitForSeconds(0.2f);
 
-        foreach (Renderer r in rend)
+        for (int i = 0; i < rend.Length; i++)
         {
-            r.material = m;
+            rend[i].material = m[i];
         }
 
         _hurtCoroutineActive = false;
@@ -142,7 +142,7 @@ public class Animal : InteractableObject
 
     private Vector3 GetRandomClosePosition()
     {
-        if (Random.Range(0f, 1f) < 0.2f)
+        if (Random.Range(0f, 1f) < changeToGoToPlayer)
         {
             Vector3 dir = Singleton<PlayerControl>.Instance.transform.position - transform.position;
             dir = dir.normalized * radius;
