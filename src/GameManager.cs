@@ -40,7 +40,7 @@ public class GameManager : MonoBehaviour
         bool win = true;
         for (int index = 0; index < itemsToGather.Count; index++)
         {
-            if (quantitiesToGather[index] - InventoryManager.Instance.NumberOfItmes(itemsToGather[index]) > 0)
+            if (quantitiesToGather[index] - InventoryManager.Instance.NumberOfItems(itemsToGather[index]) > 0)
             {
                 win = false;
             }
@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
         string scoreString = "You have to gather:\n";
         for (int index = 0; index < itemsToGather.Count; index++)
         {
-            int difference = (quantitiesToGather[index] - InventoryManager.Instance.NumberOfItmes(itemsToGather[index]));
+            int difference = (quantitiesToGather[index] - InventoryManager.Instance.NumberOfItems(itemsToGather[index]));
             if (difference > 0)
             {
                 scoreString += "-" + itemsToGather[index] + ": " + difference + "\n";
@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour
         bool allGathered = true;
         for (int index = 0; index < itemsToGather.Count; index++)
         {
-            if (quantitiesToGather[index] - InventoryManager.Instance.NumberOfItmes(itemsToGather[index]) > 0)
+            if (quantitiesToGather[index] - InventoryManager.Instance.NumberOfItems(itemsToGather[index]) > 0)
             {
                 allGathered = false;
             }

@@ -95,7 +95,7 @@ public class InventoryManager : Singleton<InventoryManager>
         RemoveItem(type, m_Inventory[type]);
     }
 
-    public int NumberOfItmes(Item type)
+    public int NumberOfItems(Item type)
     {
         return m_Inventory[type];
     }

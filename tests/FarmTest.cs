@@ -50,6 +50,6 @@ public abstract class FarmTest
 
     protected static int Count(Item item)
     {
-        return InventoryManager.Instance.NumberOfItmes(item);
+        return InventoryManager.Instance.NumberOfItems(item);
     }
 }
