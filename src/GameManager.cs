@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
     private float _timeRemaining;
 
     private bool _gameEnded = false;
-    private static readonly int Start1 = Animator.StringToHash("Start");
+    private static readonly int StartTrigger = Animator.StringToHash("Start");
 
     void Start()
     {
@@ -100,7 +100,7 @@ public class GameManager : MonoBehaviour
 
     private IEnumerator LoadScene(bool nextScene)
     {
-        crossFade.SetTrigger(Start1);
+        crossFade.SetTrigger(StartTrigger);
         yield return new WaitForSeconds(1);
         Scene scene = SceneManager.GetActiveScene();
         int index = scene.buildIndex;
