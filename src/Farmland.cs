@@ -39,8 +39,6 @@ public class Farmland : InteractableObject
         _cylinders = GetComponentsInChildren<Farmland_cylinder>();
         canBeInteracted = true;
 
-        int groundLayer = LayerMask.GetMask("Terrain");
-
         foreach (MeshRenderer renderer in GetComponentsInChildren<MeshRenderer>())
         {
             if (renderer.name == "Floor") break;
@@ -209,7 +207,6 @@ public class Farmland : InteractableObject
         _currentSize = scale;
         foreach (GameObject seed in seeds)
         {
-            var localScale = transform.localScale;
             seed.transform.localScale = new Vector3(scale, scale, scale);
 
             if (Math.Abs(seed.transform.localScale.x - 1) < 0.1)
